@@ -30,6 +30,7 @@ namespace Test
             {
                 Console.Write("{0}\n", item.ValueExpression);
             }
+            Insert();
             // Keeps the console window open until Enter is pressed.
             Console.ReadLine();
         }

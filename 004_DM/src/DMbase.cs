@@ -72,7 +72,8 @@ namespace DM
                 System.Data.Entity.DbSet<T> db_set = db.Set<T>();
                 foreach (T en in entities)
                 {
-                    // Each entity must be tracked by this context, or Entity Framework throws.
+                    // An entity that this context does not track yet is attached first, so Remove accepts it.
+                    if (db.Entry(en).State == System.Data.Entity.EntityState.Detached) db_set.Attach(en);
                     db_set.Remove(en);
                 }
             }
