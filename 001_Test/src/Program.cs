@@ -48,8 +48,9 @@ namespace Test
                     wfProperty.Name = prop.Name;
                     wfProperty.ValueExpression = "Model." + prop.Name;
                     wfProperty.UnderlyingType = underlyingType;
-                    // Set to true for every eligible property, not only keys.
-                    wfProperty.IsPrimaryKey = true;
+                    // A key by Entity Framework's convention: ID, or the class name followed by ID.
+                    wfProperty.IsPrimaryKey = string.Equals(prop.Name, "ID", StringComparison.OrdinalIgnoreCase)
+                        || string.Equals(prop.Name, prop.DeclaringType.Name + "ID", StringComparison.OrdinalIgnoreCase);
                     wfProperty.IsReadOnly = prop.GetSetMethod() == null;
                     mp = wfProperty;
                 }
@@ -91,7 +92,7 @@ namespace Test
         }
 
         private static void Insert() {
-            DBaccess.A.Context context = Factory.ContextFactory.GetContext();
+            using DBaccess.A.Context context = Factory.ContextFactory.GetContext();
            
             Model.A.Teacher tea = Factory.ModelFactory.GetTeacher();
             tea.ID = Guid.NewGuid();

@@ -12,7 +12,7 @@ namespace Service
         public object FindAllTeacher()
         {
             //传服务
-            Context context = ContextFactory.GetContext();
+            using Context context = ContextFactory.GetContext();
             //模型（借助工厂得到模型）
             Teacher teacher = ModelFactory.GetTeacher();
             Contact contact = ModelFactory.GetContact();
@@ -44,7 +44,7 @@ namespace Service
             try
             {
                 //传服务
-                Context context = ContextFactory.GetContext();
+                using Context context = ContextFactory.GetContext();
                 //数据操作
                 DMbase d = new DMbase(context);
                 d.Insert(teacher);//增加任务
@@ -65,7 +65,7 @@ namespace Service
             try
             {
                 //传服务
-                Context context = ContextFactory.GetContext();
+                using Context context = ContextFactory.GetContext();
                 //数据操作
                 DMbase d = new DMbase(context);
                 d.Delete(teacher);//删除任务
