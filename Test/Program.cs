@@ -38,21 +38,19 @@ namespace Test
         /// Repeats the eligibility test of GetEligibleProperties; if it fails, an empty
         /// ModelProperty with all members unset is returned instead of null.
         /// </summary>
-        private static ModelProperty GetType(PropertyInfo prop) {
+        private static ModelProperty GetModelProperty(PropertyInfo prop) {
             ModelProperty mp = new ModelProperty();
             var underlyingType = Nullable.GetUnderlyingType(prop.PropertyType) ?? prop.PropertyType;
             if (prop.GetGetMethod() != null
                         && prop.GetIndexParameters().Length == 0
                         && IsBindableType(underlyingType)) {
-                    ModelProperty wfProperty = new ModelProperty();
-                    wfProperty.Name = prop.Name;
-                    wfProperty.ValueExpression = "Model." + prop.Name;
-                    wfProperty.UnderlyingType = underlyingType;
+                    mp.Name = prop.Name;
+                    mp.ValueExpression = "Model." + prop.Name;
+                    mp.UnderlyingType = underlyingType;
                     // A key by Entity Framework's convention: ID, or the class name followed by ID.
-                    wfProperty.IsPrimaryKey = string.Equals(prop.Name, "ID", StringComparison.OrdinalIgnoreCase)
+                    mp.IsPrimaryKey = string.Equals(prop.Name, "ID", StringComparison.OrdinalIgnoreCase)
                         || string.Equals(prop.Name, prop.DeclaringType.Name + "ID", StringComparison.OrdinalIgnoreCase);
-                    wfProperty.IsReadOnly = prop.GetSetMethod() == null;
-                    mp = wfProperty;
+                    mp.IsReadOnly = prop.GetSetMethod() == null;
                 }
             return mp;
         }
@@ -72,7 +70,7 @@ namespace Test
                 if (prop.GetGetMethod() != null 
                     && prop.GetIndexParameters().Length == 0 
                     && IsBindableType(underlyingType)) {
-                    eligibleProperties.Add(GetType(prop));
+                    eligibleProperties.Add(GetModelProperty(prop));
                 }
                 else {
                     var list = GetEligibleProperties(prop.PropertyType);
