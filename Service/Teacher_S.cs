@@ -20,20 +20,20 @@ namespace Service
 
             //数据操作
             DMbase d = new DMbase(context);
-            var list1 = d.FindAll<Contact>(contact);
-            var list2 = d.FindAll<Teacher>(teacher);
+            var contacts = d.FindAll<Contact>(contact);
+            var teachers = d.FindAll<Teacher>(teacher);
             // Inner join: a teacher with no contact row is dropped, and a teacher with several
             // contacts appears once per contact, ordered by contact e-mail descending.
-            var list3 = (from t in list2
-                         join s in list1
-                         on t.ID equals s.TeacherID
-                         select new { tt = t, aa = s }).OrderByDescending(o => o.aa.Email);
-            foreach (var item in list3)
+            var joined = (from t in teachers
+                          join c in contacts
+                          on t.ID equals c.TeacherID
+                          select new { Teacher = t, Contact = c }).OrderByDescending(o => o.Contact.Email);
+            foreach (var item in joined)
             {
                 // Each row reuses the joined teacher object, so duplicated teachers share one
                 // instance and their Contact ends up as the last one set.
-                teacher = item.tt;
-                teacher.Contact = item.aa;
+                teacher = item.Teacher;
+                teacher.Contact = item.Contact;
                 teacherlist.Add(teacher);
             }
             return teacherlist;
